@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LockCheck : MonoBehaviour 
+{
+    public Image[] mImg_locks;
+    
+    void OnEnable()
+    {
+    
+    }
+    
+    void OnDisable()
+    {
+    
+    }
+
+	void Start () 
+	{
+        int PowerCheck = PlayerPrefs.GetInt(StaticVariables.sv_iPrefUnlockedLevels);
+        for (int i = 0; i < StaticVariables.m_iTotalLevels; i++)
+        {
+            if (i < PowerCheck)
+            {
+                mImg_locks[i].enabled = false;
+            }
+            else
+            {
+                mImg_locks[i].enabled = true;
+            }
+        }
+	}
+}

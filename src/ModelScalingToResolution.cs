@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ModelScalingToResolution : MonoBehaviour {
+
+	public Camera _camera;
+	public Transform mt_costumeModel;
+	
+
+	// Use this for initialization
+	void Start () {
+		_camera =gameObject.GetComponent<Camera>();
+		float _aspect = 1.3333334f;//1024 /768; 
+		if (_camera.aspect == _aspect) {
+			Debug.Log ("4:3");
+
+				
+		}
+	}
+}//END_CLASS

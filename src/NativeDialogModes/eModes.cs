@@ -1,0 +1,12 @@
+using UnityEngine;
+using Prime31;
+using Facebook.MiniJSON;
+
+namespace NativeDialogModes
+{
+	public enum eModes
+	{
+		WEBVIEW_DIALOG_MODE,
+		FAST_APP_SWITCH_SHARE_DIALOG
+	};
+}

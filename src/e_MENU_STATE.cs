@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public enum e_MENU_STATE
+    {
+      None ,
+      Menu ,
+      Settings ,
+      Store ,
+      Credits ,
+      LevelSelect ,
+      Character_Costume   ,
+      DailyBonus   ,
+      Rate   ,  
+      Exit ,
+      LevelBuy,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum swipes
+{
+    left, right, up, down, None
+}
