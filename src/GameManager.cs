@@ -463,6 +463,7 @@ public class GameManager : MonoBehaviour
 
 		mg_controlUI.SetActive (true);
 		StaticVariables.enum_gameState = eGAMESTATE.GamePlay;
+		StaticVariables.sv_bstartRun = true;
 
 		if (StaticVariables.sv_sLevelSelected == "Level1") {
 			TutorialScriptCalls();

@@ -3,6 +3,8 @@ using UnityEngine;
 public enum e_MENU_STATE
     {
       None ,
+      MainMenu = None,
+      buffer = None,
       Menu ,
       Settings ,
       Store ,

@@ -1,0 +1,9 @@
+public enum eADS_STATE
+    {
+      None,
+      GamePlay,
+      LevelComplete,
+      Menu,
+      LevelFailed,
+      StartAdLoading,
+}

@@ -1,0 +1,11 @@
+public enum eGAMESTATE
+    {
+      None,
+      GamePlay,
+      LevelComplete,
+      LevelFailed,
+      Pause,
+      Exit,
+      TutorialOn,
+      Rate,
+}

@@ -1,0 +1,5 @@
+public enum eGameTutorial
+    {
+      None,
+      Stop,
+}

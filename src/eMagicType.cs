@@ -1,0 +1,7 @@
+public enum eMagicType
+    {
+      none,
+      Electric,
+      Fire,
+      Shield,
+}

@@ -1,0 +1,7 @@
+public enum eMobileActionState
+    {
+      Stop,
+      Run,
+      Slide,
+      Magic,
+}
