@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float mf_frameTime = 0.02f;
+		internal const float mf_frameTime = 0.02f;
 
 		class Routine
 		{
