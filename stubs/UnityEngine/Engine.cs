@@ -16,7 +16,7 @@ namespace UnityEngine
 		class Routine
 		{
 			public MonoBehaviour owner;
-			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
+			public IEnumerator routine;
 			public object wait;
 			public float until;
 			public int frame;
@@ -231,8 +231,7 @@ namespace UnityEngine
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Routine r = new Routine { owner = owner };
-			r.stack.Push(routine);
+			Routine r = new Routine { owner = owner, routine = routine };
 			if (Advance(r))
 				ml_routines.Add(r);
 		}
@@ -240,36 +239,21 @@ namespace UnityEngine
 		// Runs the routine to its next yield; false when it has ended.
 		static bool Advance(Routine r)
 		{
-			while (r.stack.Count > 0)
+			try
 			{
-				IEnumerator top = r.stack.Peek();
-				bool more;
-				try
-				{
-					more = top.MoveNext();
-				}
-				catch (Exception e)
-				{
-					Report(r.owner, "coroutine", e);
+				if (!r.routine.MoveNext())
 					return false;
-				}
-				if (!more)
-				{
-					r.stack.Pop();
-					continue;
-				}
-				if (top.Current is IEnumerator nested)
-				{
-					r.stack.Push(nested);
-					continue;
-				}
-				r.wait = top.Current;
-				r.frame = mi_frame;
-				if (r.wait is WaitForSeconds w)
-					r.until = mf_time + w.mf_seconds;
-				return true;
 			}
-			return false;
+			catch (Exception e)
+			{
+				Report(r.owner, "coroutine", e);
+				return false;
+			}
+			r.wait = r.routine.Current;
+			r.frame = mi_frame;
+			if (r.wait is WaitForSeconds w)
+				r.until = mf_time + w.mf_seconds;
+			return true;
 		}
 
 		static bool Ready(Routine r)
@@ -470,9 +454,7 @@ namespace UnityEngine
 				}
 				try
 				{
-					object result = m.Invoke(mb, args);
-					if (result is IEnumerator routine)
-						StartCoroutine(mb, routine);
+					m.Invoke(mb, args);
 				}
 				catch (TargetInvocationException e)
 				{
