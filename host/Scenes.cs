@@ -86,6 +86,7 @@ public static class Scenes
 		Script<AchievementHandler>();
 		Script<DailyBonusScript>();
 		SwipeControlMenu swipe = Script<SwipeControlMenu>();
+		swipe.mi_itemCount = StaticVariables.m_iTotalLevels;
 
 		MenuManager menu = Script<MenuManager>();
 		menu.mscript_swipeLevel = swipe;

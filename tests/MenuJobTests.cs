@@ -144,7 +144,7 @@ public class MenuJobTests
 	}
 
 	// M5: level selection opens at the newest unlocked level with the locks shown, 8 goes to the costumes, 1 comes back,
-	// and LevelSelectInput loads the loading scene for that level.
+	// the player's swipe goes back a level, and LevelSelectInput loads the loading scene for that level.
 	[Fact]
 	public void LevelSelectionOpensAtTheNewestLevelAndLoadsIt()
 	{
@@ -156,9 +156,9 @@ public class MenuJobTests
 			Assert.True(play.Get<Image>("Lock 4").enabled);
 			play.Do("MenuManager InputClick 8", "wait 3");
 			Assert.True(play.Get<MenuManager>("MenuManager").mscript_characterCostume.gameObject.activeInHierarchy);
-			play.Do("MenuManager InputClick 1", "wait 3", "MenuManager LevelSelectInput", "wait 0.02");
+			play.Do("MenuManager InputClick 1", "wait 3", "SwipeControlMenu Swipe -1", "MenuManager LevelSelectInput", "wait 0.02");
 			Assert.Equal("LoadingScene", Application.loadedLevelName);
-			Assert.Equal("Level3", StaticVariables.sv_sLevelSelected);
+			Assert.Equal("Level2", StaticVariables.sv_sLevelSelected);
 		}
 	}
 
@@ -168,9 +168,7 @@ public class MenuJobTests
 	{
 		using (Play play = Menu("x\t3"))
 		{
-			play.Do("MenuManager InputClick 1", "wait 3");
-			play.Get<SwipeControlMenu>("SwipeControlMenu").currentValue = 3;
-			play.Do("MenuManager LevelSelectInput", "wait 0.1");
+			play.Do("MenuManager InputClick 1", "wait 3", "SwipeControlMenu Swipe 1", "MenuManager LevelSelectInput", "wait 0.1");
 			Assert.Equal("Menu", Application.loadedLevelName);
 			Assert.Null(StaticVariables.sv_sLevelSelected);
 		}
