@@ -172,9 +172,9 @@ public static class Scenes
 		GameManager game = Script<GameManager>();
 		game.mb_tutorial = Application.loadedLevelName == "Level1";
 		Fill(game);
-		game.mg_star1.transform.localScale = Vector3.zero;
-		game.mg_star2.transform.localScale = Vector3.zero;
-		game.mg_star3.transform.localScale = Vector3.zero;
+		game.mg_star1.transform.localScale = new Vector3(0, 0, 1);
+		game.mg_star2.transform.localScale = new Vector3(0, 0, 1);
+		game.mg_star3.transform.localScale = new Vector3(0, 0, 1);
 		TutorialManager tutorial = Script<TutorialManager>();
 		tutorial.mg_stepHints = new[] { Prefab("TutorialHint1") };
 		Script<AchievementHandler>();

@@ -319,7 +319,7 @@ namespace UnityEngine
 				{
 					mop_loading.isDone = true;
 					mop_loading.progress = 1;
-					ms_nextScene = ms_loadingScene;
+					ms_nextScene = ms_loadingScene ?? "";
 					mop_loading = null;
 				}
 			}

@@ -281,9 +281,22 @@ namespace UnityEngine
 	{
 	}
 
+	// Prints `name: texture` when its texture changes, as a Text does.
 	public class Material : Object
 	{
-		public Texture mainTexture;
+		Texture mtex_main;
+
+		public Texture mainTexture
+		{
+			get { return mtex_main; }
+			set
+			{
+				if (value == mtex_main)
+					return;
+				mtex_main = value;
+				Console.WriteLine(name + ": " + (value ? value.name : "none"));
+			}
+		}
 	}
 
 	public class HideInInspector : Attribute
