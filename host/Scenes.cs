@@ -141,7 +141,11 @@ public static class Scenes
 		magicSource.transform.position = new Vector3(0, 1, 1.5f);
 		magicSource.transform.parent = player.transform;
 		CharacterController controller = player.AddComponent<CharacterController>();
+		controller.height = 1.8f;
+		controller.center = new Vector3(0, 0.9f, 0);
 		CapsuleCollider capsule = player.AddComponent<CapsuleCollider>();
+		capsule.height = 2;
+		capsule.center = controller.center;
 		player.AddComponent<Animator>();
 		CharacterControl control = player.AddComponent<CharacterControl>();
 		control.mf_speed = 5;
@@ -180,7 +184,8 @@ public static class Scenes
 		Script<AchievementHandler>();
 		Fill(Script<SoundManager>());
 
-		Body("Ground", "Ground", new Vector3(0, -0.5f, 50), new Vector3(6, 1, 120), false);
+		// The Ground's top is a little above y 0, where the CharacterController stands, so that a standing body touches it.
+		Body("Ground", "Ground", new Vector3(0, -0.45f, 50), new Vector3(6, 1, 120), false);
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject diamond = Body("Daimond", "Daimond", new Vector3(0, 0.5f, 3 + i), new Vector3(0.5f, 0.5f, 0.5f), true);
@@ -198,7 +203,8 @@ public static class Scenes
 		portal.mt_portalOut = new GameObject("PortalOut").transform;
 		portal.mt_portalOut.position = new Vector3(0, 0, 16);
 		portal.mb_flasgEffect = true;
-		GameObject obstacle = Body("Obstacle", "Obstacle", new Vector3(0, 1, 20), new Vector3(2, 2, 1), false);
+		// Raised: a running body hits it, a sliding one passes under it, and the spells' shots hit it.
+		GameObject obstacle = Body("Obstacle", "Obstacle", new Vector3(0, 1.5f, 20), new Vector3(2, 1, 1), false);
 		obstacle.layer = 11;
 		Fill(obstacle.AddComponent<ObstacleDestruction>());
 		GameObject blockade = Body("Blockade", "Blockade", new Vector3(0, 1, 26), new Vector3(2, 2, 1), false);
@@ -211,5 +217,17 @@ public static class Scenes
 		swing.iTween_easeType = iTween.EaseType.easeInOutSine;
 		swing.iTween_loopType = iTween.LoopType.pingPong;
 		Body("Cliff_fall", "Cliff_fall", new Vector3(0, 0, 32), new Vector3(6, 1, 1), true);
+		// Past the cliff, where no run reaches: an obstacle that rotates and one that moves.
+		SimpleObstacleAnim rotate = Body("RotatingBlockade", "Blockade", new Vector3(0, 1, 38), new Vector3(2, 2, 1), false).AddComponent<SimpleObstacleAnim>();
+		rotate.mb_rotate = true;
+		rotate.mb_yValue = true;
+		rotate.mf_rotateValue = 90;
+		rotate.mf_speedValue = 90;
+		SimpleObstacleAnim move = Body("MovingBlockade", "Blockade", new Vector3(0, 1, 44), new Vector3(2, 2, 1), false).AddComponent<SimpleObstacleAnim>();
+		move.mb_moveTo = true;
+		move.mb_xValue = true;
+		move.mf_moveToValue = 2;
+		move.mf_speedValue = 1;
+		move.iTween_loopType = iTween.LoopType.pingPong;
 	}
 }

@@ -65,15 +65,13 @@ public class LevelJobTests
 	{
 		using (Play play = new Play("Level2"))
 		{
-			play.Do("wait 0.5");
-			Assert.True(PlayerAt(play).z > 2);
-			string slide = play.Do("GameManager SlideCharacter", "wait 0.1");
-			Assert.Contains("Slide Collider", slide);
-			Assert.Equal(0, play.Get<CapsuleCollider>("Player").height);
-			Assert.Contains("Stand Collider", play.Do("wait 1"));
-			Assert.Equal(2, play.Get<CapsuleCollider>("Player").height);
+			play.Do("wait 2.5");
+			string slide = play.Do("GameManager SlideCharacter", "wait 1");
+			Assert.Contains("Stand Collider", slide);
+			Assert.DoesNotContain("Obstacle", slide);
 			float before = PlayerAt(play).z;
-			play.Do("GameManager TurnCharacter", "wait 0.5");
+			Assert.True(before > 21);
+			Assert.Contains("Obstacle", play.Do("GameManager TurnCharacter", "wait 0.5"));
 			Assert.True(PlayerAt(play).z < before);
 			Assert.True(play.Get<Camera>("Main Camera").transform.position.z > PlayerAt(play).z);
 			Assert.Contains("mtext_time: 0:01", play.Output);
@@ -335,6 +333,8 @@ public class LevelJobTests
 			Transform blockade = Engine.Find("Blockade").transform;
 			Assert.NotEqual(0, blockade.eulerAngles.y);
 			Assert.NotEqual(Quaternion.identity, Engine.Find("Daimond").transform.rotation);
+			Assert.NotEqual(0, Engine.Find("RotatingBlockade").transform.eulerAngles.y);
+			Assert.NotEqual(0, Engine.Find("MovingBlockade").transform.position.x);
 			play.Do("Blockade StopItween");
 			float stopped = blockade.eulerAngles.y;
 			play.Do("wait 0.5");

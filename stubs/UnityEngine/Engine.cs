@@ -348,7 +348,8 @@ namespace UnityEngine
 			return mop_loading;
 		}
 
-		// Contacts between the boxes of active objects' enabled colliders: position, with localScale as the size.
+		// Contacts between the boxes of active objects' enabled colliders: position, with localScale as the size;
+		// a CharacterController's or CapsuleCollider's box from its center and height, never shorter than it is wide.
 		internal static void StepPhysics()
 		{
 			List<GameObject> bodies = ml_objects.Where(go => go.activeInHierarchy && Collider(go) != null).ToList();
@@ -358,7 +359,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < bodies.Count; j++)
 				{
 					GameObject a = bodies[i], b = bodies[j];
-					if (ms_ignoredLayers.Contains((Math.Min(a.layer, b.layer), Math.Max(a.layer, b.layer))) || !Overlap(a.transform, b.transform))
+					if (ms_ignoredLayers.Contains((Math.Min(a.layer, b.layer), Math.Max(a.layer, b.layer))) || !Overlap(a, b))
 						continue;
 					now[(a, b)] = Collider(a).isTrigger || Collider(b).isTrigger;
 				}
@@ -381,10 +382,22 @@ namespace UnityEngine
 			return go.ml_components.OfType<Collider>().FirstOrDefault(c => c.enabled && !c.mb_destroyed);
 		}
 
-		static bool Overlap(Transform a, Transform b)
+		static Vector3 Box(GameObject go, out Vector3 size)
 		{
-			Vector3 d = a.position - b.position;
-			Vector3 sa = a.localScale, sb = b.localScale;
+			Transform t = go.transform;
+			Vector3 center = Vector3.zero;
+			float height = 0;
+			if (Collider(go) is CharacterController controller)
+				(center, height) = (controller.center, controller.height);
+			else if (Collider(go) is CapsuleCollider capsule)
+				(center, height) = (capsule.center, capsule.height);
+			size = new Vector3(t.localScale.x, t.localScale.y * Math.Max(1, height), t.localScale.z);
+			return t.position + t.rotation * new Vector3(center.x * t.localScale.x, center.y * t.localScale.y, center.z * t.localScale.z);
+		}
+
+		static bool Overlap(GameObject a, GameObject b)
+		{
+			Vector3 d = Box(a, out Vector3 sa) - Box(b, out Vector3 sb);
 			return Math.Abs(d.x) * 2 < Math.Abs(sa.x) + Math.Abs(sb.x)
 				&& Math.Abs(d.y) * 2 < Math.Abs(sa.y) + Math.Abs(sb.y)
 				&& Math.Abs(d.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z);
