@@ -385,11 +385,12 @@ namespace UnityEngine
 		static Vector3 Box(GameObject go, out Vector3 size)
 		{
 			Transform t = go.transform;
+			Collider body = Collider(go);
 			Vector3 center = Vector3.zero;
 			float height = 0;
-			if (Collider(go) is CharacterController controller)
+			if (body is CharacterController controller)
 				(center, height) = (controller.center, controller.height);
-			else if (Collider(go) is CapsuleCollider capsule)
+			else if (body is CapsuleCollider capsule)
 				(center, height) = (capsule.center, capsule.height);
 			size = new Vector3(t.localScale.x, t.localScale.y * Math.Max(1, height), t.localScale.z);
 			return t.position + t.rotation * new Vector3(center.x * t.localScale.x, center.y * t.localScale.y, center.z * t.localScale.z);
