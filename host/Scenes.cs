@@ -107,10 +107,11 @@ public static class Scenes
 			locks.mImg_locks[i] = new GameObject("Lock " + (i + 1)).AddComponent<Image>();
 		}
 
-		GameObject character = Body("MenuCharacterEntry", "Untagged", Vector3.zero, Vector3.one, false);
+		// the intro runs to where MenuCharacterEntry parks the character once the intro is done, so the StopTrigger there brings the menu in
+		GameObject character = Body("MenuCharacterEntry", "Untagged", new Vector3(10.22181f, 0.05f, -6.02643f), Vector3.one, false);
 		Fill(character.AddComponent<MenuCharacterEntry>());
-		Body("SlideTrigger", "Untagged", new Vector3(0, 0, 3), Vector3.one, true);
-		Body("StopTrigger", "Untagged", new Vector3(0, 0, 6), Vector3.one, true);
+		Body("SlideTrigger", "Untagged", new Vector3(10.22181f, 0, -3.02643f), Vector3.one, true);
+		Body("StopTrigger", "Untagged", new Vector3(10.22181f, 0, -0.02643f), Vector3.one, true);
 	}
 
 	static void Loading()

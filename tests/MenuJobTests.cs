@@ -43,7 +43,7 @@ public class MenuJobTests
 			Assert.Null(Engine.Find("SlideTrigger"));
 			Assert.Null(Engine.Find("StopTrigger"));
 			Assert.Equal("Idle", character.anim_menuChar.ms_trigger);
-			Assert.InRange(character.transform.position.z, 5, 6);
+			Assert.InRange(character.transform.position.z, -1, 0);
 			Assert.Equal(first, character.mscript_offer.gameObject.activeInHierarchy);
 			if (first)
 				play.Do("MenuCharacterEntry ExitOfferPop", "wait 3");
@@ -240,6 +240,19 @@ public class MenuJobTests
 			Assert.False(menu.mscript_ExitPop.gameObject.activeInHierarchy);
 			Assert.False(Runner.Do("MenuManager QuitGame"));
 			Assert.Contains("Application quit", play.Output);
+		}
+	}
+
+	// M8: Home from a level brings the menu back without the intro, and its buttons answer.
+	[Fact]
+	public void HomeFromALevelBringsTheMenuBack()
+	{
+		using (Play play = Menu())
+		{
+			play.Do("MenuManager InputClick 1", "wait 3", "MenuManager LevelSelectInput", "wait 3", "GameManager InGameUiInput Home", "wait 3");
+			Assert.Equal("Menu", Application.loadedLevelName);
+			Assert.Equal(e_MENU_STATE.Menu, StaticVariables.enum_uiState);
+			Assert.Contains("Settings Enter", play.Do("MenuManager InputClick 2", "wait 2"));
 		}
 	}
 
