@@ -26,6 +26,16 @@ public class TutorialManager : MonoBehaviour
 		}
 	}
 
+	//the player's tap on the hint (InGameButtonInputs) sets play going again: the tutorial is over
+	void Update()
+	{
+		if (StaticVariables.enum_tutorialState != eGameTutorial.None && StaticVariables.enum_gameState == eGAMESTATE.GamePlay)
+		{
+			SetFalse();
+			StaticVariables.enum_tutorialState = eGameTutorial.None;
+		}
+	}
+
 	public void StopTutorial()
 	{
 		StaticVariables.enum_gameState = eGAMESTATE.TutorialOn;

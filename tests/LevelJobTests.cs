@@ -276,7 +276,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L8_TutorialStopsLevel1UntilTapped()
+	public void L8_TutorialStopsLevel1UntilTappedThenEnds()
 	{
 		using (Play play = new Play("Level1"))
 		{
@@ -288,6 +288,9 @@ public class LevelJobTests
 			Assert.Equal(eGAMESTATE.TutorialOn, StaticVariables.enum_gameState);
 			play.Do("InGameButtonInputs InGameUiInput 0", "wait 1");
 			Assert.True(PlayerAt(play).z > 4);
+			Assert.Null(Engine.Find("TutorialHint1"));
+			play.Do("GameManager InGameUiInput Pause");
+			Assert.Equal(eGAMESTATE.Pause, StaticVariables.enum_gameState);
 		}
 	}
 
