@@ -108,6 +108,19 @@ public class LevelJobTests
 		}
 	}
 
+	// Turned round, the shot leaves from in front of the player and flies the way it runs, not through it.
+	[Fact]
+	public void L4_ShotAfterTurningFliesAheadOfThePlayer()
+	{
+		using (Play play = new Play("Level5", mas_rich))
+		{
+			play.Do("wait 1.5", "GameManager InGameUiInput Btn_BuyFire", "GameManager InGameUiInput Btn_closePurchase", "wait 1.5");
+			play.Do("GameManager TurnCharacter", "wait 0.2", "GameManager SlideCharacter", "GameManager CasteMagicSpell", "wait 0.1");
+			Assert.True(Engine.Find("ElectricSpell(Clone)").transform.position.z < PlayerAt(play).z - 1);
+			Assert.Null(Engine.Find("mg_ExplodeEffect(Clone)"));
+		}
+	}
+
 	[Fact]
 	public void L4_CastingIsRefusedWhileRunning()
 	{

@@ -122,6 +122,11 @@ namespace UnityEngine
 			return (float)a;
 		}
 
+		internal static Quaternion Inverse(Quaternion q)
+		{
+			return new Quaternion(Num.Quaternion.Inverse(q.Numeric));
+		}
+
 		internal static Quaternion Multiply(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(Num.Quaternion.Multiply(a.Numeric, b.Numeric));
@@ -217,8 +222,8 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return mt_parent == null ? mv_localPosition : mt_parent.position + mv_localPosition; }
-			set { mv_localPosition = mt_parent == null ? value : value - mt_parent.position; }
+			get { return mt_parent == null ? mv_localPosition : mt_parent.position + mt_parent.rotation * mv_localPosition; }
+			set { mv_localPosition = mt_parent == null ? value : Quaternion.Inverse(mt_parent.rotation) * (value - mt_parent.position); }
 		}
 
 		public Vector3 localScale
