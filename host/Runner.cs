@@ -61,6 +61,6 @@ public static class Runner
 
 	static string Show(float f)
 	{
-		return (f + 0f).ToString("0.##", CultureInfo.InvariantCulture);
+		return (Math.Round(f, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture);
 	}
 }
