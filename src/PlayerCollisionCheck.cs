@@ -21,6 +21,12 @@ public class PlayerCollisionCheck : MonoBehaviour {
 		mscript_character = this.gameObject.GetComponent<CharacterControl>();
 	}//END_START
 
+	//A COLLECTED DIAMOND IS DESTROYED INSIDE ITS TRIGGER, SO NO EXIT EVENT CLEARS THE FLAG
+	void LateUpdate()
+	{
+		mb_enter = false;
+	}//END_LateUpdate
+
 void OnCollisionEnter(Collision _colEnter)
 {
 	if (_colEnter.gameObject.tag == "Blockade") 

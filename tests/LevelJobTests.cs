@@ -78,6 +78,7 @@ public class LevelJobTests
 		}
 	}
 
+	// Each pickup counts, though the diamond before it was destroyed inside its trigger and sent no exit.
 	[Fact]
 	public void L3_PickupsCountDiamondsAndAddSpells()
 	{

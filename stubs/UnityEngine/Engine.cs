@@ -350,6 +350,7 @@ namespace UnityEngine
 
 		// Contacts between the boxes of active objects' enabled colliders: position, with localScale as the size;
 		// a CharacterController's or CapsuleCollider's box from its center and height, never shorter than it is wide.
+		// As in Unity, a contact with a destroyed object ends with no Exit message.
 		internal static void StepPhysics()
 		{
 			List<GameObject> bodies = ml_objects.Where(go => go.activeInHierarchy && Collider(go) != null).ToList();
@@ -408,7 +409,7 @@ namespace UnityEngine
 		{
 			foreach ((GameObject self, GameObject other) in new[] { (a, b), (b, a) })
 			{
-				if (self.mb_destroyed || (phase == "Enter" && other.mb_destroyed))
+				if (self.mb_destroyed || other.mb_destroyed)
 					continue;
 				if (trigger)
 					SendMessage(self, "OnTrigger" + phase, other.ml_components.OfType<Collider>().FirstOrDefault(), false);
