@@ -215,6 +215,11 @@ public class MenuManager : MonoBehaviour {
 								Debug.Log("DailyBonus Exit");
 								Invoke("ExitDailyBonus",0.15f);
 								
+							}else if(StaticVariables.enum_uiState==e_MENU_STATE.LevelBuy)
+							{
+								Debug.Log("LevelBuy Exit");
+								StartCoroutine(((MenuPopUpEffect)mscript_unlockLevel).OnExitAnimation());
+								Invoke("ExitLevelSelectionUI",0.15f);
 							}
 							
 							CameraMenu();

@@ -207,23 +207,26 @@ public class MenuJobTests
 		}
 	}
 
-	// M8: InputClick 0 from each screen brings the menu back.
+	// M8: InputClick 0 from each screen, the unlock-level pop-up too, brings the menu back and closes what was open.
 	[Theory]
 	[InlineData(2, "Settings Exit")]
 	[InlineData(3, "Store Exit")]
 	[InlineData(1, "LevelSelect Exit")]
 	[InlineData(9, "CharacterCostume Exit")]
 	[InlineData(12, "DailyBonus Exit")]
-	public void BackReturnsToTheMenu(int screen, string exit)
+	[InlineData(1, "LevelBuy Exit", "MenuManager EnterUnlockLevel")]
+	public void BackReturnsToTheMenu(int screen, string exit, string popUp = "wait 0")
 	{
 		using (Play play = Menu())
 		{
-			play.Do("MenuManager InputClick " + screen, "wait 4");
+			MenuManager menu = play.Get<MenuManager>("MenuManager");
+			play.Do("MenuManager InputClick " + screen, "wait 4", popUp, "wait 2");
 			Assert.NotEqual(e_MENU_STATE.Menu, StaticVariables.enum_uiState);
 			string back = play.Do("MenuManager InputClick 0", "wait 4");
 			Assert.Contains(exit, back);
 			Assert.Contains("Menu Call UI", back);
 			Assert.Equal(e_MENU_STATE.Menu, StaticVariables.enum_uiState);
+			Assert.False(menu.mscript_unlockLevel.gameObject.activeInHierarchy || menu.mscript_levelSelection.gameObject.activeInHierarchy);
 		}
 	}
 
