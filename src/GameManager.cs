@@ -322,10 +322,10 @@ public class GameManager : MonoBehaviour
 				break;
 
 			case "Btn_BuyFire":
-				PurchaseCheck(1);
+				PurchaseCheck(2);
 				break;
 			case "Btn_BuyIce":
-				PurchaseCheck(2);
+				PurchaseCheck(1);
 				break;
 			case "Btn_BuyShield":
 			PurchaseCheck(3);

@@ -98,6 +98,8 @@ public class LevelJobTests
 		using (Play play = new Play("Level5", mas_rich))
 		{
 			play.Do("wait 1.5", "GameManager InGameUiInput Btn_BuyFire", "GameManager InGameUiInput Btn_closePurchase", "GameManager CasteMagicSpell");
+			Assert.Same(play.Get<GameManager>("GameManager").sprite_fire, play.Get<Image>("img_src").sprite);
+			Assert.NotNull(Engine.Find("FireSpell(Clone)"));
 			Assert.Equal(0, StaticVariables.sv_ispellNumber);
 			Assert.Equal(eMobileActionState.Magic, StaticVariables.enum_actionState);
 			play.Do("wait 2");
@@ -117,7 +119,7 @@ public class LevelJobTests
 		{
 			play.Do("wait 1.5", "GameManager InGameUiInput Btn_BuyFire", "GameManager InGameUiInput Btn_closePurchase", "wait 1.5");
 			play.Do("GameManager TurnCharacter", "wait 0.2", "GameManager SlideCharacter", "GameManager CasteMagicSpell", "wait 0.1");
-			Assert.True(Engine.Find("ElectricSpell(Clone)").transform.position.z < PlayerAt(play).z - 1);
+			Assert.True(Engine.Find("FireSpell(Clone)").transform.position.z < PlayerAt(play).z - 1);
 			Assert.Null(Engine.Find("mg_ExplodeEffect(Clone)"));
 		}
 	}
