@@ -37,7 +37,7 @@ public class MagicManager : MonoBehaviour
 
     void Update()
     {
-        if ((mg_Effect != null)&&(StaticVariables.enum_magicType == eMagicType.Shield)) 
+        if ((mg_Effect != null)&&(StaticVariables.enum_magicType == eMagicType.Shield)&&(mg_Effect.transform.parent == transform)) 
 		{
 			mf_shieldTimer -= Time.deltaTime * 10;
 			if (mf_shieldTimer <= 0) 
@@ -65,7 +65,7 @@ public class MagicManager : MonoBehaviour
                 StaticVariables.enum_actionState = eMobileActionState.Magic;
                 mscript_AnimControl.FireBall();
             }
-            else if (StaticVariables.enum_magicType == eMagicType.Shield && mscript_Charcontrol.s_characterState != "Run" && mg_Effect == null)
+            else if (StaticVariables.enum_magicType == eMagicType.Shield && mscript_Charcontrol.s_characterState != "Run" && (mg_Effect == null || mg_Effect.transform.parent != transform))
             {
                 StaticVariables.sv_ispellNumber--;
                 StaticVariables.enum_actionState = eMobileActionState.Magic;
