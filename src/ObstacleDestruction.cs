@@ -19,7 +19,7 @@ public class ObstacleDestruction : MonoBehaviour
 		{
 			AchievementHandler.staticscript_AchHandler.DestroyedTenObstacles();
 			//IF OBSTACLE IS HIT THEN THE OBSTACLE GET DESTROYED
-			Instantiate(mg_prefabBreak,_colMagic .gameObject .transform.position , Quaternion.identity );//TO INSTANCIATE BROKEN PREFAB...parent with all its chlidren
+			Instantiate(mg_prefabBreak,transform.position , Quaternion.identity );//TO INSTANCIATE BROKEN PREFAB...parent with all its chlidren
 			Destroy (_colMagic.gameObject);//TO  DESTROY BULLET
 			Destroy (gameObject);//TO DESTROY OBSTACLE
 		}
