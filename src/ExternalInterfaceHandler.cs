@@ -213,7 +213,8 @@ public class ExternalInterfaceHandler : MonoBehaviour
 
 		case eBUTTON_CALL_STATE.SubmitScore:
 			int Score = 0;
-			print("Score To Submit  : " +  int.TryParse(_dataToPass, out Score));
+			int.TryParse(_dataToPass, out Score);
+			print("Score To Submit  : " +  Score);
 			PlayGameServices.submitScore(GSConfig.LeaderBoardID,(long)Score);
 			break;
 			
