@@ -29,7 +29,8 @@ public class MenuPopUpEffect : MonoBehaviour {
 				_titleStartPos = _titleOriginalPos + new Vector3(0, 300,0);
 			}
 		}
-		_col = _TransparentImg.color;
+		if (_TransparentImg)
+			_col = _TransparentImg.color;
 	}
 
 	public IEnumerator OnEntryAnimation(float delayTime = .01f)

@@ -27,8 +27,9 @@ public class PopUpEffects : MonoBehaviour {
 			{
 				_titleOriginalPos = _Title.transform.localPosition;
 				_titleStartPos = _titleOriginalPos + new Vector3(0, 300,0);
-				_col = _TransparentImg.color;
 			}
+			if (_TransparentImg)
+				_col = _TransparentImg.color;
 
 		}
 		
