@@ -72,14 +72,15 @@ public class SimpleObstacleAnim : MonoBehaviour
 	}
 	public void MoveObject()
 	{
+		Vector3 _start = mb_islocal ? this.transform.localPosition : this.transform.position;//unchanged axes in the space the move is in
 		if(mb_xValue)
-		iTween.MoveTo(this.gameObject, iTween.Hash("x",mf_moveToValue,"y", this.transform.localPosition.y, "z", this.transform.localPosition.z
+		iTween.MoveTo(this.gameObject, iTween.Hash("x",mf_moveToValue,"y", _start.y, "z", _start.z
 			, "speed",mf_speedValue, "delay",mf_delayValue, "easetype", iTween_easeType, "looptype", iTween_loopType, "islocal",mb_islocal));
 		else if(mb_yValue)
-		iTween.MoveTo(this.gameObject, iTween.Hash("x", this.transform.localPosition.x,"y",mf_moveToValue, "z", this.transform.localPosition.z
+		iTween.MoveTo(this.gameObject, iTween.Hash("x", _start.x,"y",mf_moveToValue, "z", _start.z
 			, "speed",mf_speedValue, "delay",mf_delayValue, "easetype", iTween_easeType, "looptype", iTween_loopType, "islocal",mb_islocal));
 		else if(mb_zValue)
-		iTween.MoveTo(this.gameObject, iTween.Hash("x", this.transform.localPosition.x,"y", this.transform.localPosition.y, "z",mf_moveToValue
+		iTween.MoveTo(this.gameObject, iTween.Hash("x", _start.x,"y", _start.y, "z",mf_moveToValue
 			, "speed",mf_speedValue, "delay",mf_delayValue, "easetype", iTween_easeType, "looptype", iTween_loopType, "islocal",mb_islocal));
 	}
 
