@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
 		if(StaticVariables.enum_gameState == eGAMESTATE.GamePlay){
 			mf_timeRecord += Time.deltaTime;
 			float minutes = Mathf.Floor (mf_timeRecord/ 60);
-			float seconds = mf_timeRecord % 60;
+			float seconds = Mathf.Floor (mf_timeRecord % 60);
 			mtext_time.text = string.Format("{0:0}:{1:00}",minutes,seconds);
 		}
 	}
