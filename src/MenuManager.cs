@@ -218,7 +218,7 @@ public class MenuManager : MonoBehaviour {
 							}else if(StaticVariables.enum_uiState==e_MENU_STATE.LevelBuy)
 							{
 								Debug.Log("LevelBuy Exit");
-								StartCoroutine(((MenuPopUpEffect)mscript_unlockLevel).OnExitAnimation());
+								StartCoroutine(mscript_unlockLevel.OnExitAnimation());
 								Invoke("ExitLevelSelectionUI",0.15f);
 							}
 							
@@ -270,7 +270,7 @@ public class MenuManager : MonoBehaviour {
 						}else if(StaticVariables.enum_uiState==e_MENU_STATE.Character_Costume)
 						{	
 							StaticVariables.enum_uiState =e_MENU_STATE.Store;
-							ExitCharacterCostume();;
+							ExitCharacterCostume();
 						}
 						
 							CameraStore();
@@ -406,8 +406,7 @@ public class MenuManager : MonoBehaviour {
 	
 	public void CreditsFillAmount(int newVal)
 	{
-		float val = (float)newVal/100.0f;
-		mImg_credits.fillAmount =val;
+		mImg_credits.fillAmount =newVal/100.0f;
 	}
 	
 	
@@ -415,16 +414,16 @@ public class MenuManager : MonoBehaviour {
 	
 	public void EnterMenuUI()
 	{
-			((MenuPopUpEffect)mscipt_MenuPopUp).gameObject.SetActive(true);
+			mscipt_MenuPopUp.gameObject.SetActive(true);
 		
-			StartCoroutine(((MenuPopUpEffect)mscipt_MenuPopUp).OnEntryAnimation(0.01f));
+			StartCoroutine(mscipt_MenuPopUp.OnEntryAnimation(0.01f));
 	
 	}
 	
 	public void ExitMenuUI()
 	{
 			
-			StartCoroutine(((MenuPopUpEffect)mscipt_MenuPopUp).OnExitAnimation());
+			StartCoroutine(mscipt_MenuPopUp.OnExitAnimation());
 		
 	}
 	
@@ -432,16 +431,16 @@ public class MenuManager : MonoBehaviour {
 	/*SETTINGS*/
 	public void EnterSettingsUI()
 	{
-			((MenuPopUpEffect)mscipt_settingsPage).gameObject.SetActive(true);
+			mscipt_settingsPage.gameObject.SetActive(true);
 		
-			StartCoroutine(((MenuPopUpEffect)mscipt_settingsPage).OnEntryAnimation(0.01f));
+			StartCoroutine(mscipt_settingsPage.OnEntryAnimation(0.01f));
 	
 	}
 	
 	public void ExitSettingsUI()
 	{
 			
-			StartCoroutine(((MenuPopUpEffect)mscipt_settingsPage).OnExitAnimation());
+			StartCoroutine(mscipt_settingsPage.OnExitAnimation());
 		
 	}
 	
@@ -451,15 +450,15 @@ public class MenuManager : MonoBehaviour {
 	{	
 			mscript_storeSwipe.SlideStore(120.0f);
 		
-			((MenuPopUpEffect)mscipt_storePage).gameObject.SetActive(true);
+			mscipt_storePage.gameObject.SetActive(true);
 		
-			StartCoroutine(((MenuPopUpEffect)mscipt_storePage).OnEntryAnimation(0.01f));
+			StartCoroutine(mscipt_storePage.OnEntryAnimation(0.01f));
 		
 	}
 	
 	public void ExitStoreUI()
 	{
-			StartCoroutine(((MenuPopUpEffect)mscipt_storePage).OnExitAnimation());
+			StartCoroutine(mscipt_storePage.OnExitAnimation());
 		
 			
 	}
@@ -474,9 +473,9 @@ public class MenuManager : MonoBehaviour {
 		
 		
 			CostumeHandler.staticscript_CostumeHdr.CheckGems();
-			((MenuPopUpEffect)mscript_characterCostume).gameObject.SetActive(true);
+			mscript_characterCostume.gameObject.SetActive(true);
 		
-			StartCoroutine(((MenuPopUpEffect)mscript_characterCostume).OnEntryAnimation(0.01f));
+			StartCoroutine(mscript_characterCostume.OnEntryAnimation(0.01f));
 		
 			Invoke("CostumeOne",0.75f);
 		
@@ -485,7 +484,7 @@ public class MenuManager : MonoBehaviour {
 	public void ExitCharacterCostume()
 	{
 			
-			StartCoroutine(((MenuPopUpEffect)mscript_characterCostume).OnExitAnimation());
+			StartCoroutine(mscript_characterCostume.OnExitAnimation());
 			CostumeHandler.staticscript_CostumeHdr.AnimatorDisable();
 		
 			ZeroScaleCostumeModel();
@@ -497,14 +496,14 @@ public class MenuManager : MonoBehaviour {
 	
 	public void EnterExitPopUp()
 	{
-		((MenuPopUpEffect)mscript_ExitPop).gameObject.SetActive(true);
+		mscript_ExitPop.gameObject.SetActive(true);
 	
-		StartCoroutine(((MenuPopUpEffect)mscript_ExitPop).OnEntryAnimation(0.01f));
+		StartCoroutine(mscript_ExitPop.OnEntryAnimation(0.01f));
 	}
 	
 	public void ExitExitPopUp()
 	{
-			StartCoroutine(((MenuPopUpEffect)mscript_ExitPop).OnExitAnimation());
+			StartCoroutine(mscript_ExitPop.OnExitAnimation());
 		
 			StaticVariables.enum_uiState =e_MENU_STATE.None;
 		
@@ -521,15 +520,15 @@ public class MenuManager : MonoBehaviour {
 			Example3DObjectCharacter.mee.SetOpacityBasedOnEnabledLevels();
 			LevelDisplay.staticscript_lvlDisplay.GoToCurrentLevel();
 			
-			((MenuPopUpEffect)mscript_levelSelection).gameObject.SetActive(true);
+			mscript_levelSelection.gameObject.SetActive(true);
 
-			StartCoroutine(((MenuPopUpEffect)mscript_levelSelection).OnEntryAnimation(0.01f));
+			StartCoroutine(mscript_levelSelection.OnEntryAnimation(0.01f));
 		
 	}
 	
 	public void ExitLevelSelectionUI()
 	{
-			StartCoroutine(((MenuPopUpEffect)mscript_levelSelection).OnExitAnimation());
+			StartCoroutine(mscript_levelSelection.OnExitAnimation());
 		
 			
 	}
@@ -541,9 +540,9 @@ public class MenuManager : MonoBehaviour {
 			{
 				StaticVariables.enum_uiState =e_MENU_STATE.LevelBuy;
 				
-				((MenuPopUpEffect)mscript_unlockLevel).gameObject.SetActive(true);
+				mscript_unlockLevel.gameObject.SetActive(true);
 		
-				StartCoroutine(((MenuPopUpEffect)mscript_unlockLevel).OnEntryAnimation(0.01f));
+				StartCoroutine(mscript_unlockLevel.OnEntryAnimation(0.01f));
 	
 			}
 		
@@ -554,7 +553,7 @@ public class MenuManager : MonoBehaviour {
 		
 			if(StaticVariables.enum_uiState ==e_MENU_STATE.LevelBuy) 
 			{
-				StartCoroutine(((MenuPopUpEffect)mscript_unlockLevel).OnExitAnimation());
+				StartCoroutine(mscript_unlockLevel.OnExitAnimation());
 		
 				StaticVariables.enum_uiState =e_MENU_STATE.LevelSelect;
 				
@@ -569,9 +568,9 @@ public class MenuManager : MonoBehaviour {
  	
  	public void EnterDailybonus()
  	{
-			((MenuPopUpEffect)mscript_dailyBonus).gameObject.SetActive(true);
+			mscript_dailyBonus.gameObject.SetActive(true);
 		
-			StartCoroutine(((MenuPopUpEffect)mscript_dailyBonus).OnEntryAnimation(0.01f));
+			StartCoroutine(mscript_dailyBonus.OnEntryAnimation(0.01f));
 		
 	
 	}
@@ -580,7 +579,7 @@ public class MenuManager : MonoBehaviour {
 	public void ExitDailyBonus()
 	{
 		
-				StartCoroutine(((MenuPopUpEffect)mscript_dailyBonus).OnExitAnimation());
+				StartCoroutine(mscript_dailyBonus.OnExitAnimation());
 		
 	}
 	
