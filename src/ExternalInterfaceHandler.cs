@@ -158,12 +158,6 @@ public class ExternalInterfaceHandler : MonoBehaviour
 			
 		case eBUTTON_CALL_STATE.ShowFullScreenAds:
 			AdLevelNo = GlobalVariables._iSelectedLevel;
-			float Delay = gameConfigs.LcAdDelay;
-			if(Delay<=0)
-			{
-				Delay=0;
-			}
-
 			if (mAdsState == eADS_STATE.None) 
 			{
 				print ("No Ads");
@@ -215,7 +209,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
 			int Score = 0;
 			int.TryParse(_dataToPass, out Score);
 			print("Score To Submit  : " +  Score);
-			PlayGameServices.submitScore(GSConfig.LeaderBoardID,(long)Score);
+			PlayGameServices.submitScore(GSConfig.LeaderBoardID,Score);
 			break;
 			
 		case eBUTTON_CALL_STATE.RateNative:
@@ -368,11 +362,9 @@ public class ExternalInterfaceHandler : MonoBehaviour
 	
 	public string getStringForBuyButtons(int buttonId)
 	{
-		string sa = "Buy";
-		
-		sa = PlayerPrefs.GetString(InAppPurchaseManager.allSkus[buttonId],"Buy");
-		Debug.LogError(sa);
-		return sa;
+		string price = PlayerPrefs.GetString(InAppPurchaseManager.allSkus[buttonId],"Buy");
+		Debug.LogError(price);
+		return price;
 	}
 	#endregion
 	

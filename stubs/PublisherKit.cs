@@ -7,7 +7,6 @@ using Prime31;
 public class gameConfigs : Object
 {
 	public static gameConfigs mee = new gameConfigs();
-	public static float LcAdDelay = 1;
 	public static string NoAdsDone = "NoAdsDone";
 	public static string LEVELCOMPLETE_page = "LevelComplete";
 	public static string LEVELFAIL_page = "LevelFail";
