@@ -5,17 +5,17 @@ public class DailyBonusScript : MonoBehaviour {
 
     void Awake()
     {
-        if (!PlayerPrefs.HasKey(StaticVariables._dailyBonusStrin))
+        if (!PlayerPrefs.HasKey(StaticVariables._dailyBonusDate))
         {
             StaticVariables.isDailyBonusAvaliable = true;
-            PlayerPrefs.SetString(StaticVariables._dailyBonusStrin, DateTime.Today.ToString());
+            PlayerPrefs.SetString(StaticVariables._dailyBonusDate, DateTime.Today.ToString());
             PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount, 1);
             PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed, 0);
         }
         else
         {
             DateTime currentDate = DateTime.Today;
-            DateTime oldDate = DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusStrin));
+            DateTime oldDate = DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusDate));
 
             TimeSpan difference = currentDate - oldDate;
 
@@ -46,7 +46,7 @@ public class DailyBonusScript : MonoBehaviour {
                 StaticVariables.isDailyBonusAvaliable = true;
             }
 
-            PlayerPrefs.SetString(StaticVariables._dailyBonusStrin, currentDate.ToString());
+            PlayerPrefs.SetString(StaticVariables._dailyBonusDate, currentDate.ToString());
             PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount, count);
         }
     }

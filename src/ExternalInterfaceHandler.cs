@@ -437,13 +437,13 @@ public class ExternalInterfaceHandler : MonoBehaviour
 		}
 	}
 
-	public void CheckSignInTexture(string bb="null")
+	public void CheckSignInTexture(string _signInState="null")
 	{
-	if(bb!="null")
+	if(_signInState!="null")
 		{
 			if(MenuManager.staticscript_menuMgr != null)
 			{
-				MenuManager.staticscript_menuMgr.changeTexturese();
+				MenuManager.staticscript_menuMgr.ChangeToSignInTexture();
 			}
 		}
 	else
@@ -454,7 +454,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
 				}
 				
 			}
-		if(MenuManager.staticscript_menuMgr !=null && bb !="out")
+		if(MenuManager.staticscript_menuMgr !=null && _signInState !="out")
 		{
 			MenuManager.staticscript_menuMgr.CheckSignInTexture();
 		}

@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour
 	public Text mtext_totalD;
 	public Text mtext_spellCount;
 
-	CharacterControl mscipt_charControl;
+	CharacterControl mscript_charControl;
 	AnimationControl mscript_animControl;
 
 	int mi_swipeTouchID;
@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour
 		}
 
 		mg_controlUI	= GameObject.FindGameObjectWithTag ("ControlUI");
-		mscipt_charControl = GameObject.FindGameObjectWithTag ("Player").GetComponent<CharacterControl>();
+		mscript_charControl = GameObject.FindGameObjectWithTag ("Player").GetComponent<CharacterControl>();
 		mscript_animControl = GameObject.FindGameObjectWithTag ("Player").GetComponent<AnimationControl>();
 
 		StaticVariables.sv_ispellNumber = 0;
@@ -555,7 +555,7 @@ public class GameManager : MonoBehaviour
 
 
 		SoundManager.staticscript_soundMgr.SlidePlayer ();
-		mscipt_charControl.s_characterState = "Slide";
+		mscript_charControl.s_characterState = "Slide";
 		StaticVariables.enum_actionState = eMobileActionState.Slide;
 
 	}
@@ -573,18 +573,18 @@ public class GameManager : MonoBehaviour
 
 		if (mb_back) {
 			StaticVariables.sv_bBack = true;
-			mscipt_charControl.gameObject.transform.rotation = mq_faceBack;
+			mscript_charControl.gameObject.transform.rotation = mq_faceBack;
 			mb_back = false;
 		} else {
 			StaticVariables.sv_bBack = false;
-			mscipt_charControl.gameObject.transform.rotation = mq_faceFront;
+			mscript_charControl.gameObject.transform.rotation = mq_faceFront;
 			mb_back = true;
 		}
 	}
 
 	public bool FacingDirection(){
 
-		if (mscipt_charControl.gameObject.transform.rotation == mq_faceBack ) {
+		if (mscript_charControl.gameObject.transform.rotation == mq_faceBack ) {
 			return true;
 		}
 		return false;

@@ -17,10 +17,10 @@ public class LockCheck : MonoBehaviour
 
 	void Start () 
 	{
-        int PowerCheck = PlayerPrefs.GetInt(StaticVariables.sv_iPrefUnlockedLevels);
+        int unlockedLevels = PlayerPrefs.GetInt(StaticVariables.sv_iPrefUnlockedLevels);
         for (int i = 0; i < StaticVariables.m_iTotalLevels; i++)
         {
-            if (i < PowerCheck)
+            if (i < unlockedLevels)
             {
                 mImg_locks[i].enabled = false;
             }

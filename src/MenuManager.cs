@@ -791,7 +791,7 @@ public class MenuManager : MonoBehaviour {
 		Invoke("CheckSignInTexture", 5.0f);
 	}
 	
-	public void changeTexturese()
+	public void ChangeToSignInTexture()
 	{
 			Debug.Log("SIGN IN-- Normal");
 			mImg_googleSignIn.sprite=msprite_signIn;

@@ -35,7 +35,7 @@ public static class StaticVariables
 			public static int sv_iprevLevel;//to store the previous level count needed to unock a level
 			public static int sv_iFails;//to store the number of fails player made in a level
 
-			public static string _dailyBonusStrin = "CheckDailyBonus";//to check weather daily bonus is available or not
+			public static string _dailyBonusDate = "CheckDailyBonus";//to check weather daily bonus is available or not
 			public static string _dailyBonusDaysCount = "CheckDailyBonusDays";//to chen=ck how many days bonus is still availabel
 			public static string _dailyBonusClaimed = "IsDailyBonusClaimed";//to check weather daily bonus has been claimed or not
 			

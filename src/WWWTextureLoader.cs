@@ -14,10 +14,10 @@ public class WWWTextureLoader : MonoBehaviour
     public void LoadTexture(string url)
     {
         _url = url;
-        StartCoroutine(LoadCoroutin());
+        StartCoroutine(LoadCoroutine());
     }
 
-    IEnumerator LoadCoroutin()
+    IEnumerator LoadCoroutine()
     {
         WWW www = new WWW(_url);
         yield return www;

@@ -23,7 +23,7 @@ public class DailyBonusTests
 		{
 			Assert.Equal(available, StaticVariables.isDailyBonusAvaliable);
 			Assert.Equal(daysAfter, PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount));
-			Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusStrin)));
+			Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusDate)));
 		}
 	}
 }
