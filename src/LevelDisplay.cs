@@ -42,7 +42,7 @@ public class LevelDisplay : MonoBehaviour
     
     public void HighlightLevel()
     {
-        for (int i = 0; i <= 19; i++)
+        for (int i = 0; i < StaticVariables.m_iTotalLevels; i++)
         {
             if (mscript_lvlswipe.currentValue == 0)
             {
@@ -129,7 +129,7 @@ public class LevelDisplay : MonoBehaviour
     
     public void PopOut()
     {
-        for (int i = 0; i <= 19; i++)
+        for (int i = 0; i < StaticVariables.m_iTotalLevels; i++)
         {
             if (i == mscript_lvlswipe.currentValue)
             {
