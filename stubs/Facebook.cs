@@ -1,12 +1,5 @@
-// Stand-in for the Facebook plug-in: the MiniJSON namespace that the scripts name, and the share button, which prints.
+// Stand-in for the Facebook plug-in: the share button, which prints.
 using UnityEngine;
-
-namespace Facebook.MiniJSON
-{
-	static class Json
-	{
-	}
-}
 
 public class FBLoginButton
 {
