@@ -4,7 +4,7 @@ using Xunit;
 
 public class DailyBonusTests
 {
-	// M6: the menu works out the daily bonus from the stored date, the days counted and whether it was claimed.
+	// The menu works out the daily bonus from the stored date, the days counted and whether it was claimed.
 	[Theory]
 	[InlineData(null, 0, 0, true, 1)]      // first day
 	[InlineData(0, 3, 1, false, 3)]        // same day, claimed

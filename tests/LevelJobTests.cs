@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The level jobs of shared/JOBS.md (L1-L12), played through the level scenes that host/ builds.
+// The levels, played through the level scenes that host/ builds.
 public class LevelJobTests
 {
 	static readonly string[] mas_rich = { "y\t1000", "x\t5" };
@@ -15,7 +15,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L1_SpellShopSellsOneKindOfSpellThenPlayStarts()
+	public void SpellShopSellsOneKindOfSpellThenPlayStarts()
 	{
 		using (Play play = new Play("Level5", mas_rich))
 		{
@@ -36,7 +36,7 @@ public class LevelJobTests
 	[InlineData("Btn_BuyFire", 149, 0)]
 	[InlineData("Btn_BuyIce", 150, 1)]
 	[InlineData("Btn_BuyShield", 299, 0)]
-	public void L1_SpellPricesRefuseTooFewGems(string button, int gems, int spells)
+	public void SpellPricesRefuseTooFewGems(string button, int gems, int spells)
 	{
 		using (Play play = new Play("Level6", "y\t" + gems))
 		{
@@ -47,7 +47,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L1_InGameStoreAndPacksGoToBillingUnpaid()
+	public void InGameStoreAndPacksGoToBillingUnpaid()
 	{
 		using (Play play = new Play("Level5", mas_rich))
 		{
@@ -61,7 +61,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L2_RunsSlidesAndTurnsWithTheCameraBehind()
+	public void RunsSlidesAndTurnsWithTheCameraBehind()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -80,7 +80,7 @@ public class LevelJobTests
 
 	// Each pickup counts, though the diamond before it was destroyed inside its trigger and sent no exit.
 	[Fact]
-	public void L3_PickupsCountDiamondsAndAddSpells()
+	public void PickupsCountDiamondsAndAddSpells()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -93,7 +93,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L4_SpellShotDestroysTheObstacle()
+	public void SpellShotDestroysTheObstacle()
 	{
 		using (Play play = new Play("Level5", mas_rich))
 		{
@@ -113,7 +113,7 @@ public class LevelJobTests
 
 	// Turned round, the shot leaves from in front of the player and flies the way it runs, not through it.
 	[Fact]
-	public void L4_ShotAfterTurningFliesAheadOfThePlayer()
+	public void ShotAfterTurningFliesAheadOfThePlayer()
 	{
 		using (Play play = new Play("Level5", mas_rich))
 		{
@@ -125,7 +125,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L4_CastingIsRefusedWhileRunning()
+	public void CastingIsRefusedWhileRunning()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -138,7 +138,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L4_ShieldPassesObstaclesUntilItsTimeRunsOut()
+	public void ShieldPassesObstaclesUntilItsTimeRunsOut()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -153,7 +153,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L5_HittingAnObstacleFailsASecondLater()
+	public void HittingAnObstacleFailsASecondLater()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -172,7 +172,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L5_FallingOffTheCliffFails()
+	public void FallingOffTheCliffFails()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -183,7 +183,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L5_EveryThirdFailOffersAllLevels()
+	public void EveryThirdFailOffersAllLevels()
 	{
 		using (Play play = new Play("Level2", "x\t2"))
 		{
@@ -201,7 +201,7 @@ public class LevelJobTests
 	[InlineData(0, 3)]
 	[InlineData(60, 2)]
 	[InlineData(95, 1)]
-	public void L6_LevelCompleteGivesStarsByTime(int seconds, int stars)
+	public void LevelCompleteGivesStarsByTime(int seconds, int stars)
 	{
 		using (Play play = new Play("Level4", "y\t100", "x\t4"))
 		{
@@ -213,7 +213,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L6_LevelCompleteBanksGemsAndUnlocksTheNextLevelOnce()
+	public void LevelCompleteBanksGemsAndUnlocksTheNextLevelOnce()
 	{
 		using (Play play = new Play("Level3", "y\t100", "x\t3"))
 		{
@@ -240,7 +240,7 @@ public class LevelJobTests
 	[InlineData("Level7", "Share Magic Jack?", "")]
 	[InlineData("Level10", "achievement_level_10", "Share Magic Jack?")]
 	[InlineData("Level20", "achievement_level_20", "")]
-	public void L6_SharePromptAndLevelAchievements(string level, string shown, string notShown)
+	public void SharePromptAndLevelAchievements(string level, string shown, string notShown)
 	{
 		using (Play play = new Play(level))
 		{
@@ -254,7 +254,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L7_PauseAndResumeAfterTheCount()
+	public void PauseAndResumeAfterTheCount()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -276,7 +276,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L7_EndOfLevelButtons()
+	public void EndOfLevelButtons()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -292,7 +292,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L8_TutorialStopsLevel1UntilTappedThenEnds()
+	public void TutorialStopsLevel1UntilTappedThenEnds()
 	{
 		using (Play play = new Play("Level1"))
 		{
@@ -311,7 +311,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L9_StatsAddUpAcrossLevelsAndTenObstaclesUnlock()
+	public void StatsAddUpAcrossLevelsAndTenObstaclesUnlock()
 	{
 		using (Play play = new Play("Level5", "y\t1000", "x\t5", "c\t9", "b\t4", "f\t7"))
 		{
@@ -327,7 +327,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L10_PortalMovesThePlayerWithAFlash()
+	public void PortalMovesThePlayerWithAFlash()
 	{
 		using (Play play = new Play("Level2"))
 		{
@@ -341,7 +341,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L11_ObstaclesSwingPickupsSpinAndTheCostumeIsWorn()
+	public void ObstaclesSwingPickupsSpinAndTheCostumeIsWorn()
 	{
 		using (Play play = new Play("Menu", "z\t11000", "x\t2", "a\ttrue"))
 		{
@@ -362,7 +362,7 @@ public class LevelJobTests
 	}
 
 	[Fact]
-	public void L12_MusicAndSounds()
+	public void MusicAndSounds()
 	{
 		using (Play play = new Play("Level2"))
 		{

@@ -1,4 +1,4 @@
-// The menu, loading and texture jobs (shared/JOBS.md M1-M8, L0, T1) played through host/'s scenes as a player would,
+// The menu, the loading scene and the texture loader, played through host/'s scenes as a player would,
 // then the rules they rest on: costume prices, a locked level, the store's paid answer.
 using System.IO;
 using System.Linq;
@@ -22,7 +22,7 @@ public class MenuJobTests
 		get { return PlayerPrefs.GetInt(StaticVariables.sv_iPrefTotalDaimonds); }
 	}
 
-	// M1: the defaults are stored, sign-in, ad and Google+ go to their stand-ins, the character runs in, slides and stops;
+	// The defaults are stored, sign-in, ad and Google+ go to their stand-ins, the character runs in, slides and stops;
 	// the first entry shows the offer pop-up (closing it brings the menu), a later one the menu; then the menu answers.
 	[Theory]
 	[InlineData(true)]
@@ -54,7 +54,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M2: settings open; the credits fill, then empty again.
+	// Settings open; the credits fill, then empty again.
 	[Fact]
 	public void SettingsOpenAndTheCreditsFillAndEmpty()
 	{
@@ -70,7 +70,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M3: the store opens; billing answers unpaid and nothing is granted.
+	// The store opens; billing answers unpaid and nothing is granted.
 	[Fact]
 	public void StoreOpensAndAnUnpaidPackGrantsNothing()
 	{
@@ -83,7 +83,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M3 paid (only a test switches billing to paid): the pack's gems, or all levels unlocked and dimmed in the store.
+	// Only a test switches billing to paid: the pack's gems, or all levels unlocked and dimmed in the store.
 	[Theory]
 	[InlineData("Pack1", 350, 1)]
 	[InlineData("Pack2", 850, 1)]
@@ -104,7 +104,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M4: from a level, NextLevel brings the menu on the costume screen; each costume shows; the last one is bought
+	// From a level, NextLevel brings the menu on the costume screen; each costume shows; the last one is bought
 	// with its 750 gems, saved, and unlocks an achievement.
 	[Fact]
 	public void CostumeScreenShowsAndSellsTheCostumes()
@@ -127,7 +127,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M4 prices: 150 / 300 / 500 gems for costumes 2-4; too few gems (749 for the 750 of costume 5) buys nothing.
+	// Costume prices: 150 / 300 / 500 gems for costumes 2-4; too few gems (749 for the 750 of costume 5) buys nothing.
 	[Theory]
 	[InlineData(2, 150, 0, "11000")]
 	[InlineData(3, 300, 0, "10100")]
@@ -143,7 +143,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M5: level selection opens at the newest unlocked level with the locks shown, 8 goes to the costumes, 1 comes back,
+	// Level selection opens at the newest unlocked level with the locks shown, 8 goes to the costumes, 1 comes back,
 	// the player's swipe goes back a level, and LevelSelectInput loads the loading scene for that level.
 	[Fact]
 	public void LevelSelectionOpensAtTheNewestLevelAndLoadsIt()
@@ -162,7 +162,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M5: a locked level is refused.
+	// A locked level is refused.
 	[Fact]
 	public void LockedLevelIsRefused()
 	{
@@ -174,7 +174,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M6: the daily bonus opens in place of the menu.
+	// The daily bonus opens in place of the menu.
 	[Fact]
 	public void DailyBonusOpens()
 	{
@@ -188,7 +188,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M7: more games, leaderboard, achievements, share, feedback, and sign out then in, the button's sprite following.
+	// More games, leaderboard, achievements, share, feedback, and sign out then in, the button's sprite following.
 	[Fact]
 	public void ServicesGoThroughTheirStandIns()
 	{
@@ -207,7 +207,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M8: InputClick 0 from each screen, the unlock-level pop-up too, brings the menu back and closes what was open.
+	// InputClick 0 from each screen, the unlock-level pop-up too, brings the menu back and closes what was open.
 	[Theory]
 	[InlineData(2, "Settings Exit")]
 	[InlineData(3, "Store Exit")]
@@ -230,7 +230,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M8: the exit pop-up opens and closes; QuitGame ends the program.
+	// The exit pop-up opens and closes; QuitGame ends the program.
 	[Fact]
 	public void ExitPopUpOpensAndClosesAndQuitEnds()
 	{
@@ -246,7 +246,7 @@ public class MenuJobTests
 		}
 	}
 
-	// M8: Home from a level brings the menu back without the intro, and its buttons answer.
+	// Home from a level brings the menu back without the intro, and its buttons answer.
 	[Fact]
 	public void HomeFromALevelBringsTheMenuBack()
 	{
@@ -259,7 +259,7 @@ public class MenuJobTests
 		}
 	}
 
-	// L0: the loading scene sends feedback, shows its progress and loads the chosen level.
+	// The loading scene sends feedback, shows its progress and loads the chosen level.
 	[Fact]
 	public void LoadingShowsProgressAndSendsFeedback()
 	{
@@ -274,7 +274,7 @@ public class MenuJobTests
 		}
 	}
 
-	// T1: a file's texture reaches OnLoad; a path that can't be read gives null.
+	// A file's texture reaches OnLoad; a path that can't be read gives null.
 	[Fact]
 	public void TextureLoaderHandsOverTheTextureOrNull()
 	{
