@@ -713,7 +713,7 @@ public class MenuManager : MonoBehaviour {
 	
 	public void ScaleCostumeModel()
 	{
-		float aRatio=1.3333334f; 
+		float aRatio=4f / 3f; 
 		
 		
     			if (_modelCamera.aspect==aRatio) {

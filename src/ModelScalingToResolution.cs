@@ -9,7 +9,7 @@ public class ModelScalingToResolution : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		_camera =gameObject.GetComponent<Camera>();
-		float _aspect = 1.3333334f;//1024 /768; 
+		float _aspect = 4f / 3f;//1024 /768; 
 		if (_camera.aspect == _aspect) {
 			Debug.Log ("4:3");
 
